@@ -1,4 +1,3 @@
-using DataStruct;
 
 namespace DBUtility
 {

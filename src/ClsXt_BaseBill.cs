@@ -679,7 +679,7 @@ namespace DBUtility
             {
                 string sSQL;
 
-                if (oBillStatus == ClsPub.Enum_BillStatus.enum_BillStatus_New)
+                if (oBillStatus == ClsPub.Enum_BillStatus.BillAdd)
                 {
                     sSQL = "Select HInterID from " + this.MvarItemKey + "  where HInterID =" + lngBillKey;
 
@@ -716,7 +716,7 @@ namespace DBUtility
             {
                 string sSQL;
 
-                if (oBillStatus == ClsPub.Enum_BillStatus.enum_BillStatus_New)
+                if (oBillStatus == ClsPub.Enum_BillStatus.BillAdd)
                 {
                     sSQL = "Select FInterID from " + this.MvarItemKey + "  where ftrantype='" + this.BillType + "'and FBillNO ='" + SqlText(sBillNo) + "'";
 
@@ -774,7 +774,7 @@ namespace DBUtility
             {
                 string sSQL;
 
-                if (oBillStatus == ClsPub.Enum_BillStatus.enum_BillStatus_New)
+                if (oBillStatus == ClsPub.Enum_BillStatus.BillAdd)
                 {
                     sSQL = "Select HInterID from " + this.MvarItemKey + "  where hbilltype='" + this.BillType + "'and HBillNO ='" + SqlText(sBillNo) + "'";
 

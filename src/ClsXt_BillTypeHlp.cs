@@ -136,7 +136,7 @@ namespace DBUtility
                 int HItemIDI=0;
                 int HNumberI=1;
 
-                if (frmHlpInfo_View1.OKTag == ClsPub.Enum_OKTag.Ok)
+                if (frmHlpInfo_View1.OKTag == ClsPub.Enum_OKTag.OKTag)
                 {
                     // The values are read from the current row, so CurrentRow must be set whenever
                     // OKTag is Ok.

@@ -198,7 +198,7 @@ namespace DBUtility
 			try
 			{
 				string sSql="";
-				if (oBillStatus == ClsPub.Enum_BillStatus.bsAdd)	
+				if (oBillStatus == ClsPub.Enum_BillStatus.BillAdd)	
 					sSql = "Select HInterID from Xt_CheckFlowMain where hbilltype='" +SqlText(MvarItemKey) + "'and HBillNO ='" + SqlText(sBillNo) + "'" ;
 				else
 					sSql = "Select HInterID from Xt_CheckFlowMain where hbilltype='" +SqlText(MvarItemKey) + "'and HBillNO ='" + SqlText(sBillNo) + "' and HInterID<>" + lngBillKey.ToString();

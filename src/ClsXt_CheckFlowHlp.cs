@@ -121,7 +121,7 @@ namespace DBUtility
                 // list.
                 int HNameI = 1;
 
-                if (frmHlpInfo_View1.OKTag == ClsPub.Enum_OKTag.Ok)
+                if (frmHlpInfo_View1.OKTag == ClsPub.Enum_OKTag.OKTag)
                 {
                     this.HInterID = ClsPub.isLong(frmHlpInfo_View1.grdShow.Rows[frmHlpInfo_View1.grdShow.CurrentRow.Index].Cells[HInterIDI].Value);
                     this.HName = ClsPub.isStrNull(frmHlpInfo_View1.grdShow.Rows[frmHlpInfo_View1.grdShow.CurrentRow.Index].Cells[HNameI].Value);
@@ -191,7 +191,7 @@ namespace DBUtility
                 int HInterIDI = 0;
                 int HNameI = 1;
 
-                if (frmHlpInfo_View1.OKTag == ClsPub.Enum_OKTag.Ok)
+                if (frmHlpInfo_View1.OKTag == ClsPub.Enum_OKTag.OKTag)
                 {
                     this.HInterID = ClsPub.isLong(frmHlpInfo_View1.grdShow.Rows[frmHlpInfo_View1.grdShow.CurrentRow.Index].Cells[HInterIDI].Value);
                     this.HName = ClsPub.isStrNull(frmHlpInfo_View1.grdShow.Rows[frmHlpInfo_View1.grdShow.CurrentRow.Index].Cells[HNameI].Value);

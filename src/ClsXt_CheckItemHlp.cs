@@ -138,7 +138,7 @@ namespace DBUtility
 				int colItemNumber= 1;
 				int colItemName=2;
 
-				if (oReport.OKTag == ClsPub.Enum_OKTag.OKDoing)
+				if (oReport.OKTag == ClsPub.Enum_OKTag.OKTag)
 				{
 					HItemID= ClsPub.isLong(oReport.grdShow.Rows[oReport.grdShow.CurrentRow.Index].Cells[lngItemID].Value);
 					HNumber= ClsPub.isStrNull(oReport.grdShow.Rows[oReport.grdShow.CurrentRow.Index].Cells[colItemNumber].Value);

@@ -247,7 +247,7 @@ namespace DBUtility
         #endregion
 
         #region 获得查寻条件
-        public static void SetCondition(frm_B_BillQueryCondition_New frmCondition, string ViewName, string Name)
+        public static void SetCondition(frmBillQueryCondition_New frmCondition, string ViewName, string Name)
         {
 
             frmCondition.Tag = "";

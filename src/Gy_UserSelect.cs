@@ -38,7 +38,7 @@ namespace DBUtility
         private Panel panel4;
         private Panel panel3;
         private Panel panel5;
-        public frm_B_BillQueryCondition_New frmCondition;
+        public frmBillQueryCondition_New frmCondition;
         public Pub_Class.ClsPub.Enum_InputMode InputMode;
         public long HItemID;
         public bool bSingle = false;

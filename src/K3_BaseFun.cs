@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using DataStruct;
 
 namespace DBUtility
 {

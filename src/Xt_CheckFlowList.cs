@@ -28,7 +28,7 @@ namespace DBUtility
 
         private void Display()
         {
-            DBUtility.SQLHelper.ClsCN oSpHelper = new DBUtility.SQLHelper.ClsCN();
+            SQLHelper.ClsCN oSpHelper = new SQLHelper.ClsCN();
             string sSqlStr = "";
             string sWhere1 = "";
             DataSet oDataSet;
@@ -107,7 +107,7 @@ namespace DBUtility
             if (voBill.ShowBill(iInterid, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 oFrm = new Xt_CheckFlow();
-                oFrm.BillStatus = Pub_Class.ClsPub.Enum_BillStatus.iShow;
+                oFrm.BillStatus = Pub_Class.ClsPub.Enum_BillStatus.BillBrowser;
                 oFrm.BillOld = voBill;
                 oFrm.ShowDialog();
                 if (oFrm.BillChange == true)

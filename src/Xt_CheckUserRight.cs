@@ -64,7 +64,7 @@ namespace DBUtility
         #region "Sub"
         void AddNew()
         {
-            InputMode = Pub_Class.ClsPub.Enum_InputMode.M_ADDNEW;
+            InputMode = Pub_Class.ClsPub.Enum_InputMode.IM_ADDNEW;
             Init();
         }
 

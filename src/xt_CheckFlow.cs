@@ -707,7 +707,7 @@ namespace DBUtility
         {
 
         }
-        private void FillSelectData(List<BillSelect> oList)
+        private void FillSelectData(List<BillSelect_A3> oList)
         {
 
         }
