@@ -726,7 +726,7 @@ namespace DBUtility
             DgSave.ShowDialog();
             sFile = DgSave.FileName;
             //检测保存是否成功
-            if (sFile.IndexOf(":") < 0) return;
+            if (!Path.IsPathRooted(sFile)) return;
             Excel.Application xlapp = new Excel.ApplicationClass();
             if (xlapp == null)
             {
@@ -851,7 +851,7 @@ namespace DBUtility
                 DgSave.ShowDialog();
                 sFile = DgSave.FileName;
                 //检测保存是否成功
-                if (sFile.IndexOf(":") < 0) return;
+                if (!Path.IsPathRooted(sFile)) return;
                 Excel.Workbooks workbooks = xlapp.Workbooks;
                 Excel.Workbook workbook = workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet);
                 Excel.Worksheet worksheet = (Excel.Worksheet)workbook.Worksheets[1];//取得sheet1

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DBUtility.Tests
+{
+    /// <summary>Runs test code on one UI thread with a message loop, and answers dialogs.</summary>
+    public static class Ui
+    {
+        private static Form oHost;
+
+        private static void Start()
+        {
+            if (oHost != null) return;
+            ManualResetEvent oReady = new ManualResetEvent(false);
+            Thread t = new Thread(() =>
+            {
+                oHost = new Form { ShowInTaskbar = false, Opacity = 0 };
+                oHost.Load += (s, e) => oReady.Set();
+                Application.Run(oHost);
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            oReady.WaitOne();
+        }
+
+        public static void Run(Action act)
+        {
+            Start();
+            Exception oError = null;
+            oHost.Invoke((MethodInvoker)delegate
+            {
+                try { act(); }
+                catch (Exception e) { oError = e; }
+                finally
+                {
+                    foreach (System.Windows.Forms.Timer t in Pending) t.Dispose();
+                    Pending.Clear();
+                }
+            });
+            if (oError != null) throw new Exception(oError.Message, oError);
+        }
+
+        public static T Run<T>(Func<T> fun)
+        {
+            T r = default(T);
+            Run(() => { r = fun(); });
+            return r;
+        }
+
+        private static readonly List<System.Windows.Forms.Timer> Pending = new List<System.Windows.Forms.Timer>();
+
+        /// <summary>When the next modal window opens, hands it to act (on the UI thread); given up when Run ends.</summary>
+        public static void OnDialog(Action<Form> act)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+            Pending.Add(t);
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (f == null) return;
+                t.Stop();
+                Pending.Remove(t);
+                t.Dispose();
+                act(f);
+            };
+            t.Start();
+        }
+
+        /// <summary>Answers the next message boxes in turn, keeping their texts.</summary>
+        public static List<string> AnswerMessages(params DialogResult[] answers)
+        {
+            List<string> oTexts = new List<string>();
+            Queue<DialogResult> q = new Queue<DialogResult>(answers);
+            Action<Form> next = null;
+            next = f =>
+            {
+                oTexts.Add(string.Join(" ", AllControls(f).Where(c => c is Label || c.GetType().Name.Contains("Label")).Select(c => c.Text)) + MessageText(f));
+                f.DialogResult = q.Dequeue();
+                if (q.Count > 0) OnDialog(next);
+            };
+            OnDialog(next);
+            return oTexts;
+        }
+
+        private static string MessageText(Form f)
+        {
+            FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return fi == null ? "" : Convert.ToString(fi.GetValue(f));
+        }
+
+        public static IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in AllControls(x)) yield return y;
+            }
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        public static object Get(object o, string sName)
+        {
+            Type t = o.GetType();
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(sName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingMemberException(o.GetType().Name, sName);
+        }
+
+        public static T Get<T>(object o, string sName)
+        {
+            return (T)Get(o, sName);
+        }
+
+        public static object Call(object o, string sName, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(x => x.Name == sName && x.GetParameters().Length == args.Length);
+            try { return m.Invoke(o, args); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        public static void Click(object o, string sHandler)
+        {
+            Call(o, sHandler, null, EventArgs.Empty);
+            Pump();
+        }
+    }
+
+    /// <summary>SQL against the stand-in database, for setting up and reading test data.</summary>
+    public static class Db
+    {
+        public static void Exec(string sSql)
+        {
+            new SQLHelper.ClsCN().RunProc(sSql);
+        }
+
+        public static void ExecK3(string sSql)
+        {
+            new SQLHelper.ClsCNK3().RunProc(sSql);
+        }
+
+        public static DataTable Query(string sSql)
+        {
+            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", (object[])null).Tables[0];
+        }
+
+        public static object Scalar(string sSql)
+        {
+            DataTable t = Query(sSql);
+            return t.Rows.Count == 0 ? null : t.Rows[0][0];
+        }
+
+        /// <summary>Empties the module's tables.</summary>
+        public static void Clean()
+        {
+            foreach (string s in new[] { "Xt_CheckItem", "Xt_BillType", "Xt_CheckFlowMain", "Xt_CheckFlowSub", "Xt_CheckUserRight", "Gy_Czygl",
+                "System_UserGroup", "Xt_grdField", "Xt_BillCheckRecord", "Xt_BillCounter", "Gy_AccPeriod", "Gy_PayPeriod" })
+            {
+                Exec("delete from " + s);
+            }
+        }
+    }
+}
