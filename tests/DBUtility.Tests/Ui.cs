@@ -108,7 +108,38 @@ namespace DBUtility.Tests
 
         public static void Pump()
         {
-            for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            Wait(50);
+        }
+
+        /// <summary>Runs the message loop for about ms milliseconds (timers fire meanwhile).</summary>
+        public static void Wait(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            do { Application.DoEvents(); Thread.Sleep(10); } while (DateTime.Now < end);
+        }
+
+        /// <summary>Answers the next file dialog with sPath (and any prompt that follows with Yes).</summary>
+        public static void SaveAs(string sPath)
+        {
+            OnDialog(f =>
+            {
+                AllControls(f).Where(c => c.GetType() == typeof(ComboBox)).Last().Text = sPath;
+                OnDialog(p => p.DialogResult = DialogResult.Yes);
+                AllControls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
+        }
+
+        /// <summary>Presses the picker's OK after typing sFind into its find box; with null, cancels.</summary>
+        public static void Pick(string sFind, Action<Pub_Control.frmHlpInfo_View> check = null)
+        {
+            OnDialog(f =>
+            {
+                Pub_Control.frmHlpInfo_View v = (Pub_Control.frmHlpInfo_View)f;
+                if (sFind == null) { Click(v, "cmdCancel_Click"); return; }
+                v.txtFindInfo.Text = sFind;
+                if (check != null) check(v);
+                Click(v, "cmdOK_Click");
+            });
         }
 
         public static object Get(object o, string sName)
