@@ -44,6 +44,9 @@ namespace DBUtility.Tests
                 {
                     foreach (System.Windows.Forms.Timer t in Pending) t.Dispose();
                     Pending.Clear();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x != oHost).ToList()) f.Dispose();
+                    oError = oError ?? DialogError;
+                    DialogError = null;
                 }
             });
             if (oError != null) throw new Exception(oError.Message, oError);
@@ -56,6 +59,7 @@ namespace DBUtility.Tests
             return r;
         }
 
+        private static Exception DialogError;
         private static readonly List<System.Windows.Forms.Timer> Pending = new List<System.Windows.Forms.Timer>();
 
         /// <summary>When the next modal window opens, hands it to act (on the UI thread); given up when Run ends.</summary>
@@ -70,7 +74,12 @@ namespace DBUtility.Tests
                 t.Stop();
                 Pending.Remove(t);
                 t.Dispose();
-                act(f);
+                try { act(f); }
+                catch (Exception ex)
+                {
+                    DialogError = DialogError ?? ex;
+                    f.Close();
+                }
             };
             t.Start();
         }
@@ -160,8 +169,12 @@ namespace DBUtility.Tests
 
         public static object Call(object o, string sName, params object[] args)
         {
-            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                .First(x => x.Name == sName && x.GetParameters().Length == args.Length);
+            MethodInfo m = null;
+            for (Type t = o.GetType(); m == null; t = t.BaseType)
+            {
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == sName && x.GetParameters().Length == args.Length);
+            }
             try { return m.Invoke(o, args); }
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
