@@ -127,13 +127,13 @@ namespace DBUtility.Tests
             do { Application.DoEvents(); Thread.Sleep(10); } while (DateTime.Now < end);
         }
 
-        /// <summary>Answers the next file dialog with sPath (and any prompt that follows with Yes).</summary>
-        public static void SaveAs(string sPath)
+        /// <summary>Answers the next file dialog with sPath, and the iMessages message boxes that follow with Yes.</summary>
+        public static void SaveAs(string sPath, int iMessages = 1)
         {
             OnDialog(f =>
             {
                 AllControls(f).Where(c => c.GetType() == typeof(ComboBox)).Last().Text = sPath;
-                OnDialog(p => p.DialogResult = DialogResult.Yes);
+                AnswerMessages(Enumerable.Repeat(DialogResult.Yes, iMessages).ToArray());
                 AllControls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
             });
         }
