@@ -144,6 +144,16 @@ select Czymc czymc, Czybm hczybm, GroupID groupid from Gy_Czygl;
 
 delimiter //
 
+-- 1 when a flow's step is the user's: the user is the step's HCheckMan, or the user (found by
+-- name in Gy_Czygl) holds the step's check item of that flow in Xt_CheckUserRight.
+create function h_f_Xt_IsStepUser(pFlowID bigint, pEntryID bigint, pUserName varchar(100)) returns tinyint(1)
+reads sql data
+begin
+  return exists (select 1 from Xt_CheckFlowSub s where s.HInterID = pFlowID and s.HEntryID = pEntryID
+    and (s.HCheckMan = pUserName or exists (select 1 from Xt_CheckUserRight r join Gy_Czygl u on u.Czybm = r.HUserID
+      where u.Czymc = pUserName and r.HCheckFlowInterID = pFlowID and r.HCheckItemID = s.HCheckItemID)));
+end //
+
 -- Checks the next step of a flow on a bill: -2 the flow has no step, -3 all steps checked,
 -- -1 the step is not the user's (sMsg says why), else the step is recorded: 1 when it was the
 -- last step, 0 otherwise.
@@ -153,8 +163,6 @@ begin
   declare vEntry bigint;
   declare vItem bigint;
   declare vFlowNo int;
-  declare vMan varchar(50);
-  declare vUser varchar(50);
   if not exists (select 1 from Xt_CheckFlowSub where HInterID = pFlowID) then
     select -2 sStatus, '没有审核流！' sMsg;
   else
@@ -165,11 +173,9 @@ begin
     if vEntry is null then
       select -3 sStatus, '全部审核完毕！' sMsg;
     else
-      select HCheckItemID, HFlowNo, HCheckMan into vItem, vFlowNo, vMan from Xt_CheckFlowSub
+      select HCheckItemID, HFlowNo into vItem, vFlowNo from Xt_CheckFlowSub
         where HInterID = pFlowID and HEntryID = vEntry;
-      set vUser = (select Czybm from Gy_Czygl where Czymc = pUserName limit 1);
-      if vMan <> pUserName and not exists (select 1 from Xt_CheckUserRight where HUserID = vUser
-          and HCheckFlowInterID = pFlowID and HCheckItemID = vItem) then
+      if not h_f_Xt_IsStepUser(pFlowID, vEntry, pUserName) then
         select -1 sStatus, concat('用户 ', pUserName, ' 没有第 ', vFlowNo, ' 步审批项目“',
           ifnull((select HName from Xt_CheckItem where HItemID = vItem), ''), '”的审核权限！') sMsg;
       else
@@ -195,8 +201,6 @@ begin
   declare vEntry bigint;
   declare vItem bigint;
   declare vFlowNo int;
-  declare vMan varchar(50);
-  declare vUser varchar(50);
   if not exists (select 1 from Xt_CheckFlowSub where HInterID = pFlowID) then
     select -2 sStatus, '没有审核流！' sMsg;
   else
@@ -207,11 +211,9 @@ begin
     if vEntry is null then
       select -3 sStatus, '还没有审核！' sMsg;
     else
-      select HCheckItemID, HFlowNo, HCheckMan into vItem, vFlowNo, vMan from Xt_CheckFlowSub
+      select HCheckItemID, HFlowNo into vItem, vFlowNo from Xt_CheckFlowSub
         where HInterID = pFlowID and HEntryID = vEntry;
-      set vUser = (select Czybm from Gy_Czygl where Czymc = pUserName limit 1);
-      if vMan <> pUserName and not exists (select 1 from Xt_CheckUserRight where HUserID = vUser
-          and HCheckFlowInterID = pFlowID and HCheckItemID = vItem) then
+      if not h_f_Xt_IsStepUser(pFlowID, vEntry, pUserName) then
         select -1 sStatus, concat('用户 ', pUserName, ' 没有第 ', vFlowNo, ' 步审批项目“',
           ifnull((select HName from Xt_CheckItem where HItemID = vItem), ''), '”的反审权限！') sMsg;
       else

@@ -108,11 +108,12 @@ namespace Pub_Class
             SQLHelper.ClsCN oCn = new SQLHelper.ClsCN();
             try
             {
+                string sUpdate = "update Xt_BillCounter set " + sColumn + "=" + sColumn + (bTake ? "+1" : "") + " where HBillType=@p0";
                 oCn.BeginTran();
-                if (oCn.RunProc("update Xt_BillCounter set " + sColumn + "=" + sColumn + (bTake ? "+1" : "") + " where HBillType=@p0", new object[] { sBillType }) == 0)
+                if (oCn.RunProc(sUpdate, new object[] { sBillType }) == 0)
                 {
                     oCn.RunProc("insert into Xt_BillCounter(HBillType,HMaxInterID,HMaxBillNo) values(@p0,0,0)", new object[] { sBillType });
-                    oCn.RunProc("update Xt_BillCounter set " + sColumn + "=" + sColumn + (bTake ? "+1" : "") + " where HBillType=@p0", new object[] { sBillType });
+                    oCn.RunProc(sUpdate, new object[] { sBillType });
                 }
                 DataSet ds = oCn.RunProcReturn("select " + sColumn + " from Xt_BillCounter where HBillType=@p0", "Xt_BillCounter", new object[] { sBillType });
                 oCn.Commit();
