@@ -15,28 +15,36 @@ namespace DBUtility.Tests
     public static class Ui
     {
         private static Form oHost;
+        private static Thread oThread;
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> Work = new System.Collections.Concurrent.BlockingCollection<Action>();
 
+        /// <summary>Starts the UI thread; its own timer takes the work, so no call crosses threads into the message loop.</summary>
         private static void Start()
         {
-            if (oHost != null) return;
-            ManualResetEvent oReady = new ManualResetEvent(false);
-            Thread t = new Thread(() =>
+            if (oThread != null) return;
+            oThread = new Thread(() =>
             {
+                System.Windows.Forms.Timer oPoll = new System.Windows.Forms.Timer { Interval = 20 };
+                oPoll.Tick += (s, e) =>
+                {
+                    Action a;
+                    while (Work.TryTake(out a)) a();
+                };
+                oPoll.Start();
                 oHost = new Form { ShowInTaskbar = false, Opacity = 0 };
-                oHost.Load += (s, e) => oReady.Set();
                 Application.Run(oHost);
             });
-            t.SetApartmentState(ApartmentState.STA);
-            t.IsBackground = true;
-            t.Start();
-            oReady.WaitOne();
+            oThread.SetApartmentState(ApartmentState.STA);
+            oThread.IsBackground = true;
+            oThread.Start();
         }
 
         public static void Run(Action act)
         {
             Start();
             Exception oError = null;
-            oHost.Invoke((MethodInvoker)delegate
+            ManualResetEvent oDone = new ManualResetEvent(false);
+            Work.Add(() =>
             {
                 try { act(); }
                 catch (Exception e) { oError = e; }
@@ -47,8 +55,10 @@ namespace DBUtility.Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x != oHost).ToList()) f.Dispose();
                     oError = oError ?? DialogError;
                     DialogError = null;
+                    oDone.Set();
                 }
             });
+            oDone.WaitOne();
             if (oError != null) throw new Exception(oError.Message, oError);
         }
 
