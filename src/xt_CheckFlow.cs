@@ -614,6 +614,8 @@ namespace DBUtility
                 // text cell template.
                 grdMain.Rows[i].Cells[6] = (DataGridViewCell)dgvCheckBoxColumn;
                 grdMain.Rows[i].Cells[7] = (DataGridViewCell)dgvCheckBoxColumn1;
+                // Mono's cell indexer inserts instead of replacing: drop the old cells it pushed on.
+                while (grdMain.Rows[i].Cells.Count > grdMain.ColumnCount) grdMain.Rows[i].Cells.RemoveAt(HCheckManCol);
 
             }
         }

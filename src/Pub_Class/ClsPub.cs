@@ -177,7 +177,7 @@ namespace Pub_Class
         }
         #endregion
 
-        #region 表格布局 (AppPath\grdWidth.wyini：GridWidth 存列宽，GridHide 存 列号|是否显示)
+        #region 表格布局 (AppPath\grdWidth.wyini：GridWidth 存列宽，GridHide 存 列号|是否隐藏：0 显示，1 隐藏)
         private static string GridFile(string sPath)
         {
             return Path.Combine(sPath, "grdWidth.wyini");
@@ -189,7 +189,7 @@ namespace Pub_Class
             for (int i = 0; i < oGrd.ColumnCount; i++)
             {
                 sWidth += (i > 0 ? "," : "") + oGrd.Columns[i].Width;
-                sHide += (i > 0 ? "," : "") + i + "|" + (oGrd.Columns[i].Visible ? "1" : "0");
+                sHide += (i > 0 ? "," : "") + i + "|" + (oGrd.Columns[i].Visible ? "0" : "1");
             }
             ClsIni.WriteIni("GridWidth", sName, sWidth, GridFile(sPath));
             ClsIni.WriteIni("GridHide", sName, sHide, GridFile(sPath));
@@ -214,7 +214,7 @@ namespace Pub_Class
             {
                 string[] sPart = sCol.Split('|');
                 int i = isInt(sPart[0]);
-                if (sPart.Length > 1 && i < oGrd.ColumnCount) oGrd.Columns[i].Visible = sPart[1] != "0";
+                if (sPart.Length > 1 && i < oGrd.ColumnCount) oGrd.Columns[i].Visible = sPart[1] == "0";
             }
         }
 

@@ -39,7 +39,6 @@ namespace Pub_Control
             this.grdMain.RowHeadersVisible = false;
             this.grdMain.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.grdMain.CellClick += new DataGridViewCellEventHandler(this.grdMain_CellClick);
-            this.grdMain.KeyDown += new KeyEventHandler(this.grdMain_KeyDown);
             // 
             // frmDownMenu
             // 
@@ -74,10 +73,12 @@ namespace Pub_Control
             if (e.RowIndex >= 0) Sub_OK();
         }
 
-        private void grdMain_KeyDown(object sender, KeyEventArgs e)
+        /// <summary>Enter and Esc are taken before the grid sees them: Mono's grid moves to the next row on Enter even when KeyDown handles it.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (e.KeyCode == Keys.Enter) { e.Handled = true; Sub_OK(); }
-            else if (e.KeyCode == Keys.Escape) { e.Handled = true; this.Close(); }
+            if (keyData == Keys.Enter) { Sub_OK(); return true; }
+            if (keyData == Keys.Escape) { this.Close(); return true; }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void frmDownMenu_Deactivate(object sender, EventArgs e)

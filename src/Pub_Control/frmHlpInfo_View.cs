@@ -160,11 +160,17 @@ namespace Pub_Control
             if (e.RowIndex >= 0) Sub_OK();
         }
 
+        /// <summary>Enter and Esc are taken before the grid sees them: Mono's grid moves to the next row on Enter even when KeyDown handles it.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Enter) { Sub_OK(); return true; }
+            if (keyData == Keys.Escape) { cmdCancel_Click(this, EventArgs.Empty); return true; }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         private void Key_Down(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter) { e.Handled = true; Sub_OK(); }
-            else if (e.KeyCode == Keys.Escape) { e.Handled = true; cmdCancel_Click(sender, e); }
-            else if (sender == txtFindInfo && (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)) { e.Handled = true; grdShow.Focus(); }
+            if (sender == txtFindInfo && (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)) { e.Handled = true; grdShow.Focus(); }
         }
     }
 }

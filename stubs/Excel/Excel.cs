@@ -1,8 +1,11 @@
 // Stand-in for the spreadsheet program's COM object model (namespace Excel), which can't be had
 // here: only the members that Gy_BaseFun calls. A workbook keeps its cells in memory, and
-// SaveCopyAs writes the first sheet to the file as tab-separated rows (UTF-8).
+// SaveCopyAs writes the first sheet to the file as tab-separated rows (UTF-8). The program itself
+// runs in a process of its own, started with the application: a process that only waits until it
+// is ended, whose id is the handle of the program's window (Hwnd; see stubs/user32).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -22,9 +25,10 @@ namespace Excel
     public class ApplicationClass : Application
     {
         private readonly Workbooks oBooks = new Workbooks();
+        private readonly Process oProcess = Process.Start(new ProcessStartInfo("sleep", "infinity") { UseShellExecute = false });
         public Workbooks Workbooks { get { return oBooks; } }
         public string Version { get { return "12.0"; } }
-        public int Hwnd { get { return 0; } }
+        public int Hwnd { get { return oProcess.Id; } }
         public void Quit() { }
     }
 

@@ -89,6 +89,57 @@ namespace DBUtility.Tests
         }
 
         [Fact]
+        public void CheckItemPicker_EnterPicksTheHighlightedRowFromGridOrFindBox_EscCancels()
+        {
+            Ui.Run(() =>
+            {
+                Xt_CheckFlow f = Open();
+                DataGridView g = Ui.Get<DataGridView>(f, "grdMain");
+                g.CurrentCell = g.Rows[0].Cells[Xt_CheckFlow.HCheckItemNumberCol];
+                Action<Action<Pub_Control.frmHlpInfo_View>> pickWith = act =>
+                {
+                    Ui.OnDialog(d => act((Pub_Control.frmHlpInfo_View)d));
+                    Ui.Call(f, "Sub_GridKey", 118, 0, (int)Xt_CheckFlow.HCheckItemNumberCol, null);
+                };
+                pickWith(v => Ui.Key(v.grdShow, Keys.Enter));
+                Assert.Equal("部门经理审批", g.Rows[0].Cells[Xt_CheckFlow.HCheckItemNameCol].Value);
+                pickWith(v => { v.grdShow.CurrentCell = v.grdShow.Rows[1].Cells[1]; Ui.Key(v.txtFindInfo, Keys.Enter); });
+                Assert.Equal("总经理审批", g.Rows[0].Cells[Xt_CheckFlow.HCheckItemNameCol].Value);
+                pickWith(v => Ui.Key(v.grdShow, Keys.Escape));
+                Assert.Equal("0", g.Rows[0].Cells[Xt_CheckFlow.HCheckItemIDCol].Value);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void ClearingTwice_KeepsTheFirstStepsCheckerATextCell()
+        {
+            long id = DatabaseTests.SaveFlow("采购审批流");
+            string s = "";
+            ClsXt_CheckFlowMain oBill = new ClsXt_CheckFlowMain();
+            Assert.True(oBill.ShowBill(id, ref s), s);
+            Ui.Run(() =>
+            {
+                Xt_CheckFlow f = Open(oBill);
+                DataGridView g = Ui.Get<DataGridView>(f, "grdMain");
+                Ui.Click(f, "xz_Click");
+                Ui.Get<TextBox>(f, "txtHName").Text = "销售审批流";
+                Ui.Get<TextBox>(f, "txtHBillTypeID").Tag = "1101";
+                g.Rows[0].Cells[Xt_CheckFlow.HFlowNoCol].Value = "1";
+                g.Rows[0].Cells[Xt_CheckFlow.HCheckItemIDCol].Value = "1";
+                g.CurrentCell = g.Rows[0].Cells[Xt_CheckFlow.HCheckManCol];
+                g.BeginEdit(true);
+                g.EditingControl.Text = "王五";
+                g.EndEdit();
+                Assert.IsType<DataGridViewCheckBoxCell>(g.Rows[0].Cells[Xt_CheckFlow.HMakerSelfCol]);
+                Ui.AnswerMessages(DialogResult.OK);
+                Ui.Click(f, "bc_Click");
+                f.Close();
+            });
+            Assert.Equal("王五", Db.Scalar("select HCheckMan from Xt_CheckFlowSub s join Xt_CheckFlowMain m on m.HInterID=s.HInterID where m.HName='销售审批流'"));
+        }
+
+        [Fact]
         public void PicksOfBillTypeAndCheckItem_AreSavedAndShownAgain()
         {
             Db.Exec("insert into Xt_BillType(HNumber,HName) values('1102','销售订单')");

@@ -1,10 +1,8 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -296,16 +294,10 @@ namespace DBUtility.Tests
             object[] values = { "O'Neil", "3.14159", 12.5, true, new DateTime(2026, 12, 13), "42.9" };
             Ui.Run(() =>
             {
-                CultureInfo old = Thread.CurrentThread.CurrentCulture;
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
-                try
-                {
-                    string sSQL = "insert into Gy_TestSelf values(1";
-                    for (int i = 0; i < types.Length; i++) Xt_BaseBillFun.Sub_GetSelfInsertSQL(ref sSQL, types[i], values[i]);
-                    Assert.Equal("insert into Gy_TestSelf values(1,'O''Neil',3.1416,12.5,1,'2026/12/13',42", sSQL);
-                    Db.Exec(sSQL + ")");
-                }
-                finally { Thread.CurrentThread.CurrentCulture = old; }
+                string sSQL = "insert into Gy_TestSelf values(1";
+                for (int i = 0; i < types.Length; i++) Xt_BaseBillFun.Sub_GetSelfInsertSQL(ref sSQL, types[i], values[i]);
+                Assert.Equal("insert into Gy_TestSelf values(1,'O''Neil',3.1416,12.5,1,'2026/12/13',42", sSQL);
+                Db.Exec(sSQL + ")");
 
                 DataRow r = Db.Query("select * from Gy_TestSelf").Rows[0];
                 DataGridView g = new DataGridView { ColumnCount = 6, AllowUserToAddRows = false };

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -32,7 +34,9 @@ namespace DBUtility.Tests
                 g = Ui.Get<DataGridView>(f, "grdMain");
                 Assert.Equal(61, g.Columns[Xt_CheckFlow.HFlowNoCol].Width);
                 Assert.False(g.Columns[Xt_CheckFlow.HCheckItemIDCol].Visible);
-                Assert.Contains("审批项目ID", Gy_BaseFun.GetGridViewHide(g, f.Name));
+                List<string> oShown = Gy_BaseFun.GetGridViewHide(g, f.Name);
+                Assert.Contains("流程号", oShown);
+                Assert.DoesNotContain("审批项目ID", oShown);
                 Ui.Click(f, "mrlk_Click");
                 f.Dispose();
 
@@ -161,20 +165,33 @@ namespace DBUtility.Tests
             return g;
         }
 
+        /// <summary>The spreadsheet stand-in's processes now running.</summary>
+        private static int[] Spreadsheets()
+        {
+            return Process.GetProcessesByName("sleep").Where(p => File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("infinity")).Select(p => p.Id).ToArray();
+        }
+
         [Fact]
-        public void DataToExcel_WritesTheGridsHeaderAndCellsToTheChosenFile()
+        public void Exports_WriteTheShownColumnsToTheChosenFileAndEndTheSpreadsheet()
         {
             string sFile = Path.Combine(Path.GetTempPath(), "dbutility-" + Guid.NewGuid().ToString("N") + ".xls");
-            Exception oError = null;
+            string sShown = Path.ChangeExtension(sFile, ".xlsx");
+            int[] before = Spreadsheets();
+            List<string> oMsg = null, oMsgShown = null;
             Ui.Run(() =>
             {
                 DataGridView g = FilledGrid();
-                Ui.SaveAs(sFile);
-                // The last step asks Windows' User32 for the spreadsheet's process, which isn't here.
-                oError = Record.Exception(() => Gy_BaseFun.DataToExcel("导出", g));
+                oMsg = Ui.SaveAs(sFile);
+                Gy_BaseFun.DataToExcel("导出", g);
+                g.Columns[0].Visible = false;
+                ClsPub.SaveGridView(g, "物料", ClsPub.AppPath);
+                oMsgShown = Ui.SaveAs(sShown);
+                Gy_BaseFun.Data2Excel("物料", g, "物料");
             });
-            Assert.IsAssignableFrom<TypeLoadException>(oError);
             Assert.Equal("hID\t名称\t数量\n1\t甲\t2.5\n2\t乙\t\n", File.ReadAllText(sFile));
+            Assert.Equal("名称\t数量\n甲\t2.5\n乙\t\n", File.ReadAllText(sShown));
+            Assert.Equal(new[] { "引出完毕！", "引出完毕！" }, oMsg.Concat(oMsgShown));
+            Assert.Equal(before, Spreadsheets());
         }
     }
 }

@@ -98,6 +98,12 @@ namespace DBUtility.Tests
         public static List<string> AnswerMessages(params DialogResult[] answers)
         {
             List<string> oTexts = new List<string>();
+            Answer(oTexts, answers);
+            return oTexts;
+        }
+
+        private static void Answer(List<string> oTexts, DialogResult[] answers)
+        {
             Queue<DialogResult> q = new Queue<DialogResult>(answers);
             Action<Form> next = null;
             next = f =>
@@ -107,7 +113,6 @@ namespace DBUtility.Tests
                 if (q.Count > 0) OnDialog(next);
             };
             OnDialog(next);
-            return oTexts;
         }
 
         private static string MessageText(Form f)
@@ -137,15 +142,17 @@ namespace DBUtility.Tests
             do { Application.DoEvents(); Thread.Sleep(10); } while (DateTime.Now < end);
         }
 
-        /// <summary>Answers the next file dialog with sPath, and the iMessages message boxes that follow with Yes.</summary>
-        public static void SaveAs(string sPath, int iMessages = 1)
+        /// <summary>Answers the next file dialog with sPath, and the iMessages message boxes that follow with Yes, keeping their texts.</summary>
+        public static List<string> SaveAs(string sPath, int iMessages = 1)
         {
+            List<string> oTexts = new List<string>();
             OnDialog(f =>
             {
                 AllControls(f).Where(c => c.GetType() == typeof(ComboBox)).Last().Text = sPath;
-                AnswerMessages(Enumerable.Repeat(DialogResult.Yes, iMessages).ToArray());
+                Answer(oTexts, Enumerable.Repeat(DialogResult.Yes, iMessages).ToArray());
                 AllControls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
             });
+            return oTexts;
         }
 
         /// <summary>Presses the picker's OK after typing sFind into its find box; with null, cancels.</summary>
@@ -187,6 +194,14 @@ namespace DBUtility.Tests
             }
             try { return m.Invoke(o, args); }
             catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        /// <summary>Presses key k in control c as the message loop hands it on: the form's and the control's pre-processing first, then the control.</summary>
+        public static void Key(Control c, Keys k)
+        {
+            Message m = Message.Create(c.Handle, 0x100, (IntPtr)k, IntPtr.Zero);
+            if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed) c.WindowTarget.OnMessage(ref m);
+            Pump();
         }
 
         public static void Click(object o, string sHandler)

@@ -235,11 +235,11 @@ namespace DBUtility.Tests
                 Ui.OnDialog(f =>
                 {
                     Pub_Control.frmDownMenu m = (Pub_Control.frmDownMenu)f;
-                    m.grdMain.CurrentCell = m.grdMain.Rows[1].Cells[1];
-                    Ui.Call(m, "grdMain_KeyDown", m.grdMain, new KeyEventArgs(Keys.Enter));
+                    m.grdMain.CurrentCell = m.grdMain.Rows[0].Cells[1];
+                    Ui.Key(m.grdMain, Keys.Enter);
                 });
-                Assert.True(v.RefreshViewDownMenu(" and HNumber<>'03'", 50, 60));
-                Assert.Equal("02", v.oModel.HNumber);
+                Assert.True(v.RefreshViewDownMenu(" and HNumber<>'02'", 50, 60));
+                Assert.Equal("01", v.oModel.HNumber);
 
                 Ui.Pick(null);
                 Assert.False(v.RefreshView(""));
