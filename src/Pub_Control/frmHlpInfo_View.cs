@@ -88,7 +88,6 @@ namespace Pub_Control
             this.grdShow.RowHeadersVisible = false;
             this.grdShow.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.grdShow.CellDoubleClick += new DataGridViewCellEventHandler(this.grdShow_CellDoubleClick);
-            this.grdShow.KeyDown += new KeyEventHandler(this.Key_Down);
             // 
             // frmHlpInfo_View
             // 
@@ -170,7 +169,7 @@ namespace Pub_Control
 
         private void Key_Down(object sender, KeyEventArgs e)
         {
-            if (sender == txtFindInfo && (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)) { e.Handled = true; grdShow.Focus(); }
+            if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up) { e.Handled = true; grdShow.Focus(); }
         }
     }
 }
