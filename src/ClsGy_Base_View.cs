@@ -66,6 +66,7 @@ namespace DBUtility
                 ds = oCN.RunProcReturn(SQLAll, MvarItemKey);
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.grdShow.DataSource = ds.Tables[0].DefaultView;
@@ -73,6 +74,7 @@ namespace DBUtility
                 ds = null;
                 frm.grdShow.SuspendLayout();
                 frm.grdShow.Columns[0].Visible = false;
+                frm.grdShow.ResumeLayout();
                 frm.ShowDialog();
                 const int cltItemID = 0;
                 const int cltNumber = 1;
@@ -80,7 +82,7 @@ namespace DBUtility
 
                 if (frm.OKTag == Pub_Class.ClsPub.Enum_OKTag.OKTag)
                 {
-                    if (frm.grdShow.CurrentRow == null) { return false; }
+                    if (frm.grdShow.CurrentRow == null) { frm.Dispose(); return false; }
                     this.oModel = new ClsGy_Base_Model();
 
                     this.oModel.HItemID = Pub_Class.ClsPub.isLong(frm.grdShow.Rows[frm.grdShow.CurrentRow.Index].Cells[cltItemID].Value);
@@ -89,6 +91,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.Dispose();
@@ -115,6 +118,7 @@ namespace DBUtility
                 ds = oCN.RunProcReturn(SQLAll, MvarItemKey);
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.grdShow.DataSource = ds.Tables[0].DefaultView;
@@ -122,6 +126,7 @@ namespace DBUtility
                 ds = null;
                 frm.grdShow.SuspendLayout();
                 frm.grdShow.Columns[0].Visible = false;
+                frm.grdShow.ResumeLayout();
                 frm.ShowDialog();
                 const int cltItemID = 0;
                 const int cltNumber = 1;
@@ -129,11 +134,12 @@ namespace DBUtility
 
                 if (frm.grdShow.CurrentRow == null)
                 {
+                    frm.Dispose();
                     return false;
                 }
                 if (frm.OKTag == Pub_Class.ClsPub.Enum_OKTag.OKTag)
                 {
-                    if (frm.grdShow.CurrentRow == null) { return false; }
+                    if (frm.grdShow.CurrentRow == null) { frm.Dispose(); return false; }
                     this.oModel = new ClsGy_Base_Model();
 
                     this.oModel.HItemID = Pub_Class.ClsPub.isLong(frm.grdShow.Rows[frm.grdShow.CurrentRow.Index].Cells[cltItemID].Value);
@@ -142,6 +148,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.Dispose();
@@ -168,6 +175,7 @@ namespace DBUtility
                 ds = oCN.RunProcReturn(SQLAll, MvarItemKey);
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.grdShow.DataSource = ds.Tables[0].DefaultView;
@@ -175,6 +183,7 @@ namespace DBUtility
                 ds = null;
                 frm.grdShow.SuspendLayout();
                 frm.grdShow.Columns[0].Visible = false;
+                frm.grdShow.ResumeLayout();
                 frm.ShowDialog();
                 const int cltItemID = 0;
                 const int cltNumber = 1;
@@ -182,7 +191,7 @@ namespace DBUtility
 
                 if (frm.OKTag == Pub_Class.ClsPub.Enum_OKTag.OKTag)
                 {
-                    if (frm.grdShow.CurrentRow == null) { return false; }
+                    if (frm.grdShow.CurrentRow == null) { frm.Dispose(); return false; }
                     this.oModel = new ClsGy_Base_Model();
 
                     this.oModel.HItemID = Pub_Class.ClsPub.isLong(frm.grdShow.Rows[frm.grdShow.CurrentRow.Index].Cells[cltItemID].Value);
@@ -191,6 +200,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.Dispose();
@@ -217,6 +227,7 @@ namespace DBUtility
                 ds = oCN.RunProcReturn(SQLAll, MvarItemKey);
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.grdShow.DataSource = ds.Tables[0].DefaultView;
@@ -224,6 +235,7 @@ namespace DBUtility
                 ds = null;
                 frm.grdShow.SuspendLayout();
                 frm.grdShow.Columns[0].Visible = false;
+                frm.grdShow.ResumeLayout();
                 frm.ShowDialog();
                 const int cltItemID = 0;
                 const int cltNumber = 1;
@@ -231,7 +243,7 @@ namespace DBUtility
 
                 if (frm.OKTag == Pub_Class.ClsPub.Enum_OKTag.OKTag)
                 {
-                    if (frm.grdShow.CurrentRow == null) { return false; }
+                    if (frm.grdShow.CurrentRow == null) { frm.Dispose(); return false; }
                     this.oModel = new ClsGy_Base_Model();
 
                     this.oModel.HItemID = Pub_Class.ClsPub.isLong(frm.grdShow.Rows[frm.grdShow.CurrentRow.Index].Cells[cltItemID].Value);
@@ -240,6 +252,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.Dispose();
@@ -266,6 +279,7 @@ namespace DBUtility
                 ds = oCN.RunProcReturn(SQLAll, MvarItemKey);
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.grdShow.DataSource = ds.Tables[0].DefaultView;
@@ -273,6 +287,7 @@ namespace DBUtility
                 ds = null;
                 frm.grdShow.SuspendLayout();
                 frm.grdShow.Columns[0].Visible = false;
+                frm.grdShow.ResumeLayout();
                 frm.ShowDialog();
                 const int cltItemID = 0;
                 const int cltNumber = 1;
@@ -282,7 +297,7 @@ namespace DBUtility
                 if (frm.OKTag == Pub_Class.ClsPub.Enum_OKTag.OKTag)
                 {
                     if (frm.grdShow.SelectedRows == null)
-                    { return false; }
+                    { frm.Dispose(); return false; }
                     for (i = 0; i < frm.grdShow.SelectedRows.Count; i++)
                     {
                         this.oModel = new ClsGy_Base_Model();
@@ -295,6 +310,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.Dispose();
@@ -328,6 +344,7 @@ namespace DBUtility
                 Pub_Class.ClsSqlHelper oCN = new Pub_Class.ClsSqlHelper();
 
                 frm.grdShow.SuspendLayout();
+                frm.grdShow.ResumeLayout();
                 frm.ShowDialog();
                 const int cltItemID = 0;
                 const int cltNumber = 1;
@@ -335,13 +352,14 @@ namespace DBUtility
 
                 if (frm.OKTag == Pub_Class.ClsPub.Enum_OKTag.OKTag)
                 {
-                    if (frm.grdShow.CurrentRow == null) { return false; }
+                    if (frm.grdShow.CurrentRow == null) { frm.Dispose(); return false; }
                     this.oModel = new ClsGy_Base_Model();
                     this.oModel.HItemID = Pub_Class.ClsPub.isLong(frm.grdShow.Rows[frm.grdShow.SelectedRows[0].Index].Cells[cltItemID].Value);
                     oModelList.Add(oModel);
                 }
                 else
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.Dispose();
@@ -369,6 +387,7 @@ namespace DBUtility
                 ds = oCN.RunProcReturn(SQLAll, MvarItemKey);
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.grdMain.DataSource = ds.Tables[0].DefaultView;
@@ -376,6 +395,7 @@ namespace DBUtility
                 ds = null;
                 frm.grdMain.SuspendLayout();
                 frm.grdMain.Columns[0].Visible = false;
+                frm.grdMain.ResumeLayout();
                 frm.ShowDialog();
                 const int cltItemID = 0;
                 const int cltNumber = 1;
@@ -383,7 +403,7 @@ namespace DBUtility
 
                 if (frm.OKTag == Pub_Class.ClsPub.Enum_OKTag.OKTag)
                 {
-                    if (frm.grdMain.CurrentRow == null) { return false; }
+                    if (frm.grdMain.CurrentRow == null) { frm.Dispose(); return false; }
                     this.oModel = new ClsGy_Base_Model();
 
                     this.oModel.HItemID = Pub_Class.ClsPub.isLong(frm.grdMain.Rows[frm.grdMain.CurrentRow.Index].Cells[cltItemID].Value);
@@ -392,6 +412,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frm.Dispose();
                     return false;
                 }
                 frm.Dispose();

@@ -505,7 +505,7 @@ namespace DBUtility
 
                 DataSet oData;
 
-                oData = oCn.RunProcReturn("Select Top 1 HinterID from " + MvarItemKey + "  Where HBillNo>'" + SqlText(HBillNo) + "' and HBillType='" + this.BillType + "' Order By HInterID ", this.MvarItemKey);
+                oData = oCn.RunProcReturn("Select Top 1 HinterID from " + MvarItemKey + "  Where HBillNo>'" + SqlText(HBillNo) + "' and HBillType='" + this.BillType + "' Order By HBillNo ", this.MvarItemKey);
                 if (oData.Tables[0].Rows.Count != 0)
                 {
                     lngBillKey = ClsPub.isLong(oData.Tables[0].Rows[0]["HInterID"].ToString());
@@ -548,7 +548,7 @@ namespace DBUtility
 
                 DataSet oData;
 
-                oData = oCn.RunProcReturn("Select Top 1 HinterID from " + MvarItemKey + "  Where HBillNo<'" + SqlText(HBillNo) + "' and HBillType='" + this.BillType + "' Order By HInterID Desc", this.MvarItemKey);
+                oData = oCn.RunProcReturn("Select Top 1 HinterID from " + MvarItemKey + "  Where HBillNo<'" + SqlText(HBillNo) + "' and HBillType='" + this.BillType + "' Order By HBillNo Desc", this.MvarItemKey);
                 if (oData.Tables[0].Rows.Count != 0)
                 {
                     lngBillKey = ClsPub.isLong(oData.Tables[0].Rows[0]["HInterID"].ToString());
@@ -891,7 +891,7 @@ namespace DBUtility
 
                 DataSet oData;
 
-                oData = oCnK3.RunProcReturn("Select Top 1 FinterID from " + MvarItemKey + "  Where FBillNo>'" + SqlText(HBillNo) + "' and FTranType='" + this.BillType + "' Order By FInterID ", this.MvarItemKey);
+                oData = oCnK3.RunProcReturn("Select Top 1 FinterID from " + MvarItemKey + "  Where FBillNo>'" + SqlText(HBillNo) + "' and FTranType='" + this.BillType + "' Order By FBillNo ", this.MvarItemKey);
                 if (oData.Tables[0].Rows.Count != 0)
                 {
                     lngBillKey = ClsPub.isLong(oData.Tables[0].Rows[0]["FInterID"].ToString());
@@ -1017,7 +1017,7 @@ namespace DBUtility
 
                 DataSet oData;
 
-                oData = oCnK3.RunProcReturn("Select Top 1 FinterID from " + MvarItemKey + "  Where FBillNo<'" + SqlText(HBillNo) + "' and FTranType='" + this.BillType + "' Order By FInterID Desc", this.MvarItemKey);
+                oData = oCnK3.RunProcReturn("Select Top 1 FinterID from " + MvarItemKey + "  Where FBillNo<'" + SqlText(HBillNo) + "' and FTranType='" + this.BillType + "' Order By FBillNo Desc", this.MvarItemKey);
                 if (oData.Tables[0].Rows.Count != 0)
                 {
                     lngBillKey = ClsPub.isLong(oData.Tables[0].Rows[0]["FInterID"].ToString());

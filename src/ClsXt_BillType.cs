@@ -159,8 +159,8 @@ namespace DBUtility
             }
             catch (Exception E)
             {
-                // A query error is returned as "no duplicate".
-                return false;
+                // A query error is returned as a duplicate, so nothing is saved unchecked.
+                return true;
             }
         }
 

@@ -112,6 +112,7 @@ namespace DBUtility
                 {
                     // An empty table returns false without showing the dialog, so the caller
                     // cannot tell "no data" from "user cancelled".
+                    frmHlpInfo_View1.Dispose();
                     return false;
                 }
                 else
@@ -128,6 +129,7 @@ namespace DBUtility
 
                 //不显示第一列
                 frmHlpInfo_View1.grdShow.Columns[0].Visible = false;
+                frmHlpInfo_View1.grdShow.ResumeLayout();
                 frmHlpInfo_View1.ShowDialog();
 
 
@@ -146,8 +148,7 @@ namespace DBUtility
                 }
                 else
                 {
-                    // When the user cancels, this returns before Dispose, so the form is left to
-                    // the garbage collector.
+                    frmHlpInfo_View1.Dispose();
                     return false;
                 }
 

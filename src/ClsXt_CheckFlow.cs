@@ -270,7 +270,7 @@ namespace DBUtility
 				
 				// HBillTypeID and HName are dereferenced with ToString, so null values throw and
 				// go to the rollback.
-				oCn.RunProc("Insert Into Xt_CheckFlowMain   (HBillTypeID,HInterID,HDeptID,HRemark,HStandard,HName)  values('" +  SqlText(HBillTypeID.ToString()) +  
+				oCn.RunProc("Insert Into Xt_CheckFlowMain   (HBillType,HBillTypeID,HInterID,HDeptID,HRemark,HStandard,HName)  values('" + SqlText(MvarItemKey) + "','" +  SqlText(HBillTypeID.ToString()) +  
 					"'," + HInterID.ToString() +  "," + HDeptID.ToString() +  ",'" + SqlText(HRemark) + "'," + Convert.ToString(HStandard?1:0)  + ",'" + SqlText(HName.ToString()) + "') " );	
 				
 				foreach(ClsXt_CheckFlowSub dBillDdetail in DetailColl)

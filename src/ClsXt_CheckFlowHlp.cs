@@ -99,6 +99,7 @@ namespace DBUtility
                 {
                     // Returns false when no workflow exists for the type, without opening the
                     // dialog.
+                    frmHlpInfo_View1.Dispose();
                     return false;
                 }
                 else
@@ -114,6 +115,7 @@ namespace DBUtility
                 //不显示第一列
                 frmHlpInfo_View1.grdShow.Columns[0].Visible = false;
 
+                frmHlpInfo_View1.grdShow.ResumeLayout();
                 frmHlpInfo_View1.ShowDialog();
 
                 int HInterIDI = 0;
@@ -128,6 +130,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frmHlpInfo_View1.Dispose();
                     return false;
                 }
 
@@ -171,6 +174,7 @@ namespace DBUtility
                 dsGrp = oCN.RunProcReturn(SqlStr, "Xt_CheckFlowMain");
                 if (dsGrp == null || dsGrp.Tables[0].Rows.Count == 0)
                 {
+                    frmHlpInfo_View1.Dispose();
                     return false;
                 }
                 else
@@ -186,6 +190,7 @@ namespace DBUtility
                 //不显示第一列
                 frmHlpInfo_View1.grdShow.Columns[0].Visible = false;
 
+                frmHlpInfo_View1.grdShow.ResumeLayout();
                 frmHlpInfo_View1.ShowDialog();
 
                 int HInterIDI = 0;
@@ -198,6 +203,7 @@ namespace DBUtility
                 }
                 else
                 {
+                    frmHlpInfo_View1.Dispose();
                     return false;
                 }
 

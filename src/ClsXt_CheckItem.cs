@@ -124,8 +124,8 @@ namespace DBUtility
 		}
 		/// <summary>
 		/// Excludes the item itself so it can keep its own number when edited. Pass 0 when adding
-		/// to check against every row, provided no row has ID 0. A query error reads as no
-		/// duplicate.
+		/// to check against every row, provided no row has ID 0. A query error reads as a
+		/// duplicate, so nothing is saved unchecked.
 		/// </summary>
 		public bool HavSameNumber(long sItemID,string sNumber)
 		{
@@ -142,7 +142,7 @@ namespace DBUtility
 			catch (Exception ex)
 			{
 			
-				return(false) ;
+				return(true) ;
 			
 			}
 

@@ -120,6 +120,7 @@ namespace DBUtility
 				// An empty list returns false without showing the dialog.
 				if ((oSet == null)||(oSet.Tables[0].Rows.Count==0))
 				{
+					oReport.Dispose();
 					return false;
 				}
 				oReport.grdShow.DataSource = oSet.Tables[0].DefaultView;
@@ -131,6 +132,7 @@ namespace DBUtility
 				// Column 0 is HitemID, hidden from the user but still read after selection.
 				oReport.grdShow.Columns[0].Visible = false;
 		
+				oReport.grdShow.ResumeLayout();
 				oReport.ShowDialog();
 
 				// Cell indexes follow the select order: 0 is ID, 1 is number, 2 is name.
@@ -146,7 +148,7 @@ namespace DBUtility
 				}
 				else
 				{
-					// On cancel, the dialog is not disposed here.
+					oReport.Dispose();
 					return false;
 				}
 

@@ -191,7 +191,7 @@ namespace DBUtility
                         ((DateTimePicker)ctrl).Value = System.DateTime.Today;
                         break;
                     case "ComboBox":
-                        ((ComboBox)ctrl).SelectedIndex = 0;
+                        if (((ComboBox)ctrl).Items.Count > 0) ((ComboBox)ctrl).SelectedIndex = 0;
                         break;
                 }
             }
@@ -220,7 +220,7 @@ namespace DBUtility
                         ((DateTimePicker)ctrl).Value = System.DateTime.Today;
                         break;
                     case "ComboBox":
-                        ((ComboBox)ctrl).SelectedIndex = 0;
+                        if (((ComboBox)ctrl).Items.Count > 0) ((ComboBox)ctrl).SelectedIndex = 0;
                         break;
                 }
             }
@@ -553,6 +553,10 @@ namespace DBUtility
             {
                 System.Windows.Forms.MessageBox.Show("引入EXCEL数据失败！请与管理员联系！" + ex.Message);
                 return false;
+            }
+            finally
+            {
+                objconn.Close();
             }
         }
         #endregion;

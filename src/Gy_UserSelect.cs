@@ -119,7 +119,8 @@ namespace DBUtility
 
             if (CurNode.Name.Trim().Length == 0)
             {
-                strPara = "";
+                // Before any node is clicked, the list shows every user, as the root does.
+                strPara = "0";
             }
             else
             {

@@ -531,6 +531,8 @@ namespace DBUtility
             // Grids with 100 or more rows are skipped entirely.
             if (grdMain.Rows.Count >= 100)
             {
+                pen.Dispose();
+                g.Dispose();
                 return;
             }
             int gridWidth;
@@ -554,6 +556,8 @@ namespace DBUtility
                     g.DrawLine(pen, new Point(0, gridHeight), new Point(gridWidth, gridHeight));
                 }
             }
+            pen.Dispose();
+            g.Dispose();
             return;
         }
 
@@ -583,6 +587,8 @@ namespace DBUtility
                 }
                 else
                 {
+                    pen.Dispose();
+                    g.Dispose();
                     return;
                 }
                 if (ID == 0)
@@ -602,6 +608,8 @@ namespace DBUtility
                 }
 
             }
+            pen.Dispose();
+            g.Dispose();
             return;
         }
 
@@ -857,8 +865,7 @@ namespace DBUtility
             try
             {
                 DataSet oDs = oCnK3.RunProcReturn("exec HX_GetICBillNo 1,'" + ClsPub.isStrNull(HTranType).Replace("'", "''") + "'", "xt_xtgnb");
-                // An empty result gives "". A thrown error returns the exception message in place
-                // of a bill number, so callers cannot tell a number from an error by its type.
+                // An empty result or a thrown error gives "", never the error's text as a number.
                 if (oDs == null || oDs.Tables[0].Rows.Count == 0)
                 {
                     return "";
@@ -867,13 +874,13 @@ namespace DBUtility
             }
             catch (Exception e)
             {
-                return e.Message;
+                return "";
             }
         }
 
         /// <summary>
-        /// This overload opens its own K3 connection. On error it returns the message and also
-        /// copies it into sReturn. sReturn is left untouched on success.
+        /// This overload opens its own K3 connection. On error it returns "" and puts the message
+        /// into sReturn. sReturn is left untouched on success.
         /// </summary>
         public static string get_MaxBillNo_K3(string HTranType, ref string sReturn)
         {
@@ -890,7 +897,7 @@ namespace DBUtility
             catch (Exception err)
             {
                 sReturn = err.Message;
-                return err.Message;
+                return "";
             }
 
         }
@@ -1552,8 +1559,8 @@ namespace DBUtility
         public static void Sub_SetSelfValueToGrid(DataGridView grdMain, int iRow, int iCol, string sType, Object oValue)
         {
 
-            // This mirrors Sub_GetSelfInsertSQL's type words. Amounts are stored as isSingle here
-            // but are written as isDoule there. An unknown type is stored as text.
+            // This mirrors Sub_GetSelfInsertSQL's type words; amounts are stored as isDoule, as they
+            // are written there. An unknown type is stored as text.
             switch (sType)
             {
                 case "字符":
@@ -1563,7 +1570,7 @@ namespace DBUtility
                     grdMain.Rows[iRow].Cells[iCol].Value = Pub_Class.ClsPub.isDoule(oValue);
                     break;
                 case "金额":
-                    grdMain.Rows[iRow].Cells[iCol].Value = Pub_Class.ClsPub.isSingle(oValue);
+                    grdMain.Rows[iRow].Cells[iCol].Value = Pub_Class.ClsPub.isDoule(oValue);
                     break;
                 case "逻辑":
                     grdMain.Rows[iRow].Cells[iCol].Value = Pub_Class.ClsPub.isBool(oValue);

@@ -461,6 +461,7 @@ namespace DBUtility {
             this.txtHBillTypeID.Name = "txtHBillTypeID";
             this.txtHBillTypeID.Size = new System.Drawing.Size(166, 21);
             this.txtHBillTypeID.TabIndex = 59;
+            this.txtHBillTypeID.Tag = "";
             // 
             // label22
             // 

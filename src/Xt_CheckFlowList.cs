@@ -117,6 +117,7 @@ namespace DBUtility
                         timer1.Enabled = true;
                     }
                 }
+                oFrm.Dispose();
             }
             else
             {                
@@ -165,6 +166,7 @@ namespace DBUtility
         {
             oFrm = new Xt_CheckFlow();
             oFrm.ShowDialog();
+            oFrm.Dispose();
         }
 
         private void sc_Click(object sender, EventArgs e)

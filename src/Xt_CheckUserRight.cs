@@ -348,9 +348,11 @@ namespace DBUtility
             catch (Exception ex)
             {
                 // Rolling back undoes the delete, so the stored rights stay as they were if any
-                // insert fails.
+                // insert fails, and the grids are shown again from them.
                 oCn.RollBack();
                 MessageBox.Show("保存失败！" + ex.Message);
+                Display();
+                return false;
             }
 
             return true;

@@ -27,8 +27,9 @@ namespace DBUtility
 
         public void Sub_ClearBill()
         {
-            // Only direct children of gbUp are reset, and their Tag values stay. A ComboBox added
-            // here must have at least one item, or setting SelectedIndex to 0 throws.
+            // Only direct children of gbUp are reset, and their Tag values stay, except the bill
+            // type's, which follows its blanked text. A ComboBox added here must have at least one
+            // item, or setting SelectedIndex to 0 throws.
             foreach (System.Windows.Forms.Control oT in gbUp.Controls)
             {
                 switch (oT.GetType().Name)
@@ -53,6 +54,7 @@ namespace DBUtility
                 }
             }
 
+            txtHBillTypeID.Tag = "";
             // The maker shows the current user, but the make date stays blank.
             txtHMaker.Text = ClsPub.CurUserName;
             txtHMakeDate.Text = "";
@@ -86,11 +88,11 @@ namespace DBUtility
             {
                 if (BillOld.DeleteBill(BillOld.HInterID, ref ClsPub.sExeReturnInfo) == false)
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     BillOld = new ClsXt_CheckFlowMain();
                     // The prior bill is gone, so the form is cleared only when the fresh object
@@ -170,6 +172,8 @@ namespace DBUtility
 
             g.DrawLine(p1, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p1, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p1.Dispose();
+            g.Dispose();
         }
 
 
@@ -338,6 +342,8 @@ namespace DBUtility
         }
         public void Sub_OperStatus()
         {
+            // The image shown before is released, so its file is no longer locked.
+            if (pic1.Image != null) pic1.Image.Dispose();
             switch (BillStatus)
             {
                 case ClsPub.Enum_BillStatus.BillBrowser:
@@ -367,8 +373,7 @@ namespace DBUtility
                         sc.Enabled = false;
                         pic1.Visible = true;
                         // Image.FromFile throws FileNotFoundException when the picture is missing
-                        // under AppPath/Pic. It also keeps the file locked while the image is in
-                        // use.
+                        // under AppPath/Pic. It keeps the file locked until the image is disposed.
                         pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + @"/Pic/Checked.jpg");
 
                     }
@@ -392,6 +397,7 @@ namespace DBUtility
                         bc.Enabled = false;
                         fq.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + @"/Pic/Deleted.jpg");
 
                     }
@@ -447,8 +453,7 @@ namespace DBUtility
                 txtHName.Text = BillOld.HName;
                 if (BillOld.HStandard) chkHStandard.Checked = true; else chkHStandard.Checked = false;
                 // The bill type is looked up by number, and Tag holds that number, which is what
-                // HBillTypeID gets on save. If the lookup fails, only Text is blanked and Tag
-                // keeps its old value.
+                // HBillTypeID gets on save. If the lookup fails, both stay blank from clearing.
                 if(oBillType.GetInfoByNumber(BillOld.HBillTypeID))
                 { txtHBillTypeID.Tag= oBillType.HNumber.ToString().Trim();
                    txtHBillTypeID.Text = oBillType.HName;
@@ -508,9 +513,9 @@ namespace DBUtility
             // Only an edit carries the existing ID over. An add or a copy saves under the fresh
             // object's ID.
             if (BillStatus == ClsPub.Enum_BillStatus.BillEdit) { BillNew.HInterID = BillOld.HInterID; }
-            // Tag is set only by the bill type picker or by Sub_ShowBill, and must be set before
-            // saving. Clearing the bill resets Text but not Tag, so a new bill keeps the last
-            // picked type unless another one is chosen.
+            // Tag is set only by the bill type picker or by Sub_ShowBill. It starts as "" in the
+            // designer and clearing the bill blanks it, so a bill saved with no type picked gets a
+            // blank type.
             BillNew.HBillTypeID = txtHBillTypeID.Tag.ToString();
             BillNew.HRemark = txtHRemark.Text.Trim();
             BillNew.HName = txtHName.Text.Trim();

@@ -18,6 +18,8 @@ namespace Pub_Control
         public frmDownMenu()
         {
             InitializeComponent();
+            // As in frmHlpInfo_View: Mono's grid regenerates its columns when its handle is created.
+            grdMain.Handle.ToString();
         }
 
         private void InitializeComponent()

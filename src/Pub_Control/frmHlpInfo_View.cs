@@ -23,6 +23,9 @@ namespace Pub_Control
         public frmHlpInfo_View()
         {
             InitializeComponent();
+            // The grid's handle exists before callers bind it and hide columns: Mono's grid
+            // regenerates its columns when its handle is created, which would show them again.
+            grdShow.Handle.ToString();
         }
 
         private void InitializeComponent()

@@ -140,6 +140,27 @@ namespace DBUtility.Tests
         }
 
         [Fact]
+        public void Saving_WithNoBillTypePicked_GivesABlankType_NotTheLastOnePicked()
+        {
+            Ui.Run(() =>
+            {
+                Xt_CheckFlow f = Open();
+                for (int i = 0; i < 3; i++)
+                {
+                    if (i == 1)
+                    {
+                        Ui.Pick("采购", v => Assert.False(v.grdShow.Columns[0].Visible));
+                        Ui.Click(f, "cmdHBillTypeID_Click");
+                    }
+                    Ui.AnswerMessages(DialogResult.OK);
+                    Ui.Click(f, "bc_Click");
+                }
+                f.Close();
+            });
+            Assert.Equal(new object[] { "", "1101", "" }, Db.Query("select HBillTypeID from Xt_CheckFlowMain order by HInterID").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+        }
+
+        [Fact]
         public void PicksOfBillTypeAndCheckItem_AreSavedAndShownAgain()
         {
             Db.Exec("insert into Xt_BillType(HNumber,HName) values('1102','销售订单')");

@@ -291,19 +291,19 @@ namespace DBUtility.Tests
             Db.Exec("create table if not exists Gy_TestSelf (HInterID bigint, F1 varchar(20), F2 decimal(18,4), F3 decimal(18,4), F4 tinyint(1), F5 datetime, F6 bigint)");
             Db.Exec("delete from Gy_TestSelf");
             string[] types = { "字符", "实数", "金额", "逻辑", "日期", "整数" };
-            object[] values = { "O'Neil", "3.14159", 12.5, true, new DateTime(2026, 12, 13), "42.9" };
+            object[] values = { "O'Neil", "3.14159", 12345678.91, true, new DateTime(2026, 12, 13), "42.9" };
             Ui.Run(() =>
             {
                 string sSQL = "insert into Gy_TestSelf values(1";
                 for (int i = 0; i < types.Length; i++) Xt_BaseBillFun.Sub_GetSelfInsertSQL(ref sSQL, types[i], values[i]);
-                Assert.Equal("insert into Gy_TestSelf values(1,'O''Neil',3.1416,12.5,1,'2026/12/13',42", sSQL);
+                Assert.Equal("insert into Gy_TestSelf values(1,'O''Neil',3.1416,12345678.91,1,'2026/12/13',42", sSQL);
                 Db.Exec(sSQL + ")");
 
                 DataRow r = Db.Query("select * from Gy_TestSelf").Rows[0];
                 DataGridView g = new DataGridView { ColumnCount = 6, AllowUserToAddRows = false };
                 g.Rows.Add();
                 for (int i = 0; i < types.Length; i++) Xt_BaseBillFun.Sub_SetSelfValueToGrid(g, 0, i, types[i], r[i + 1]);
-                Assert.Equal(new object[] { "O'Neil", 3.1416, 12.5f, true, new DateTime(2026, 12, 13), 42L }, g.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                Assert.Equal(new object[] { "O'Neil", 3.1416, 12345678.91, true, new DateTime(2026, 12, 13), 42L }, g.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
             });
         }
     }

@@ -77,6 +77,22 @@ namespace DBUtility.Tests
                 Assert.Equal(0, g.RowCount);
                 Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from Xt_CheckFlowSub where HInterID=" + id)));
                 Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from Xt_CheckFlowMain")));
+
+                DatabaseTests.SaveFlow("采购审批流2");
+                Ui.Click(f, "sx_Click");
+                Ui.Wait(300);
+                g.CurrentCell = g.Rows[0].Cells[cNo];
+                List<string> oMsg = null;
+                Ui.OnDialog(e =>
+                {
+                    Ui.Wait(300);
+                    Ui.AnswerMessages(DialogResult.OK, DialogResult.OK);
+                    Ui.Click(e, "sc_Click");
+                    oMsg = Ui.AnswerMessages(DialogResult.OK);
+                    e.Close();
+                });
+                Ui.Click(f, "dj_Click");
+                Assert.Contains("是否刷新", oMsg.Single());
                 f.Close();
             });
         }
