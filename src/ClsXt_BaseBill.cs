@@ -8,7 +8,7 @@ namespace DBUtility
     /// <summary>
     /// 大类：单据对象
     /// </summary>
-    public class ClsXt_BaseBill //leaf
+    public class ClsXt_BaseBill
     {
         #region  成员变量
 

@@ -7,7 +7,7 @@ namespace DBUtility
     /// 
     /// 大类说明：为了统一标准，此类用来扩展单据头的个数，目前HMainSourceBillNo，HMainSourceBillType，HMainSourceInterID，HMainSourceEntryID这四个字段以后可能取消
     /// </summary>
-    public class ClsXt_BaseBillMain //leaf
+    public class ClsXt_BaseBillMain
     {
         public long HYear;
         public long HPeriod;

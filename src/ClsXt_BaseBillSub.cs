@@ -7,7 +7,7 @@ namespace DBUtility
     /// 
     /// 大类说明：为了统一标准，此类用来扩展单据体的个数，目前HSourceInterID，HSourceEntryID，HSourceBillNo，HSourceBillType这四个字段以后可能取消
     /// </summary>
-    public class ClsXt_BaseBillSub //leaf
+    public class ClsXt_BaseBillSub
     {
         public long HInterID;
         public long HEntryID;
