@@ -156,8 +156,7 @@ namespace DBUtility
             Graphics g = panel2.CreateGraphics();
             Pen p1 = new Pen(Color.Gray);
             p1.Width = 1.0F;
-            // Each line runs along the bottom edge of its label. For example, txtHMaker at top 13
-            // with height 15 gets a line at y = 28, running from x 71 to 169.
+            // Each line runs along the bottom edge of its label.
             g.DrawLine(p1, new Point(txtHMaker.Left, txtHMaker.Top + txtHMaker.Height), new Point(txtHMaker.Left + txtHMaker.Width, txtHMaker.Top + txtHMaker.Height));
             g.DrawLine(p1, new Point(txtHMakeDate.Left, txtHMakeDate.Top + txtHMakeDate.Height), new Point(txtHMakeDate.Left + txtHMakeDate.Width, txtHMakeDate.Top + txtHMakeDate.Height));
 
@@ -598,27 +597,26 @@ namespace DBUtility
             sSumType1 = "";
             Xt_BaseBillFun.initGridLast(sSumType, sSumType1, oSumGrid);
 
-            DataGridViewCheckBoxCell dgvCheckBoxColumn;
-            DataGridViewCheckBoxCell dgvCheckBoxColumn1;
+            DataGridViewCheckBoxCell dgvCheckBoxCell;
+            DataGridViewCheckBoxCell dgvCheckBoxCell1;
             for (int i = 0; i < grdMain.Rows.Count; i++)
             {
-                dgvCheckBoxColumn = new DataGridViewCheckBoxCell();
-                dgvCheckBoxColumn1 = new DataGridViewCheckBoxCell();
+                dgvCheckBoxCell = new DataGridViewCheckBoxCell();
+                dgvCheckBoxCell1 = new DataGridViewCheckBoxCell();
 
-                dgvCheckBoxColumn.ThreeState = false;
+                dgvCheckBoxCell.ThreeState = false;
                 // With ThreeState off, 0 shows as unchecked. GridToBool reads these cells back on
                 // save.
-                dgvCheckBoxColumn.Value = 0;
-                dgvCheckBoxColumn.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                dgvCheckBoxCell.Value = 0;
+                dgvCheckBoxCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
-                dgvCheckBoxColumn1.ThreeState = false;
-                dgvCheckBoxColumn1.Value = 0;
-                dgvCheckBoxColumn1.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-                // The literals 6 and 7 must equal HJumpFlagCol and HMakerSelfCol. Only rows that
-                // exist at this moment get checkbox cells; rows added later take the column's own
-                // text cell template.
-                grdMain.Rows[i].Cells[6] = (DataGridViewCell)dgvCheckBoxColumn;
-                grdMain.Rows[i].Cells[7] = (DataGridViewCell)dgvCheckBoxColumn1;
+                dgvCheckBoxCell1.ThreeState = false;
+                dgvCheckBoxCell1.Value = 0;
+                dgvCheckBoxCell1.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                // Only rows that exist at this moment get checkbox cells; rows added later take the
+                // column's own text cell template.
+                grdMain.Rows[i].Cells[HJumpFlagCol] = dgvCheckBoxCell;
+                grdMain.Rows[i].Cells[HMakerSelfCol] = dgvCheckBoxCell1;
                 // Mono's cell indexer inserts instead of replacing: drop the old cells it pushed on.
                 while (grdMain.Rows[i].Cells.Count > grdMain.ColumnCount) grdMain.Rows[i].Cells.RemoveAt(HCheckManCol);
 
@@ -678,10 +676,9 @@ namespace DBUtility
 
             switch (sKeyCode)
             {
-                // 118 and 117 are the key codes of F7 and F6. F7 opens the check item picker only
-                // from the item number column; cancelling the picker resets the ID to "0" and
-                // blanks the number and name.
-                case 118://F7
+                // F7 opens the check item picker only from the item number column; cancelling the
+                // picker resets the ID to "0" and blanks the number and name.
+                case (int)Keys.F7:
                     if (sCol != HCheckItemNumberCol) { return; }
                     oCheckItemHlp.WherePart = "";
                     if (oCheckItemHlp.RefreshView(""))
@@ -698,7 +695,7 @@ namespace DBUtility
                     }
                     break;
 
-                case 117://F6
+                case (int)Keys.F6:
                     break;
 
             }
