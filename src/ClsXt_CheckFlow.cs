@@ -237,12 +237,12 @@ namespace DBUtility
 				DeleteRelation(ref sReturn,lngBillKey);
 				DeleteBillSub(lngBillKey);
 				//审批流程
-				foreach(ClsXt_CheckFlowSub dBillDdetail in DetailColl)
+				foreach(ClsXt_CheckFlowSub dBillDetail in DetailColl)
 				{
 					// HFlowNo and HCheckItemID are written unquoted, and booleans are written as 1
 					// or 0.
 					oCn.RunProc("Insert into Xt_CheckFlowSub  (HInterID,HEntryID,HCheckMan,HFlowNo,HJumpFlag,HMakerSelf,HCheckItemID )values(" 
-						+ lngBillKey.ToString() + "," +  dBillDdetail.HEntryID.ToString() + ",'" + SqlText(dBillDdetail.HCheckMan) + "',"+ dBillDdetail.HFlowNo + "," +  Convert.ToString(dBillDdetail.HJumpFlag?1:0) + "," + Convert.ToString(dBillDdetail.HMakerSelf?1:0) + "," + dBillDdetail.HCheckItemID + ") ");
+						+ lngBillKey.ToString() + "," +  dBillDetail.HEntryID.ToString() + ",'" + SqlText(dBillDetail.HCheckMan) + "',"+ dBillDetail.HFlowNo + "," +  Convert.ToString(dBillDetail.HJumpFlag?1:0) + "," + Convert.ToString(dBillDetail.HMakerSelf?1:0) + "," + dBillDetail.HCheckItemID + ") ");
 				}
 
 				sReturn ="修改单据成功！";
@@ -273,10 +273,10 @@ namespace DBUtility
 				oCn.RunProc("Insert Into Xt_CheckFlowMain   (HBillType,HBillTypeID,HInterID,HDeptID,HRemark,HStandard,HName)  values('" + SqlText(MvarItemKey) + "','" +  SqlText(HBillTypeID.ToString()) +  
 					"'," + HInterID.ToString() +  "," + HDeptID.ToString() +  ",'" + SqlText(HRemark) + "'," + Convert.ToString(HStandard?1:0)  + ",'" + SqlText(HName.ToString()) + "') " );	
 				
-				foreach(ClsXt_CheckFlowSub dBillDdetail in DetailColl)
+				foreach(ClsXt_CheckFlowSub dBillDetail in DetailColl)
 				{
 					oCn.RunProc("Insert into Xt_CheckFlowSub  (HInterID,HEntryID,HCheckMan,HFlowNo,HJumpFlag,HMakerSelf,HCheckItemID )values(" 
-						+ HInterID.ToString() + "," +  dBillDdetail.HEntryID.ToString() + ",'" + SqlText(dBillDdetail.HCheckMan) + "',"+ dBillDdetail.HFlowNo + "," +  Convert.ToString(dBillDdetail.HJumpFlag?1:0) + "," + Convert.ToString(dBillDdetail.HMakerSelf?1:0) + "," + dBillDdetail.HCheckItemID + ") ");
+						+ HInterID.ToString() + "," +  dBillDetail.HEntryID.ToString() + ",'" + SqlText(dBillDetail.HCheckMan) + "',"+ dBillDetail.HFlowNo + "," +  Convert.ToString(dBillDetail.HJumpFlag?1:0) + "," + Convert.ToString(dBillDetail.HMakerSelf?1:0) + "," + dBillDetail.HCheckItemID + ") ");
 				}
 
 				sReturn ="新增单据成功！";
@@ -310,7 +310,7 @@ namespace DBUtility
 
 				HInterID = ClsPub.isLong(oSet.Tables[0].Rows[0]["HInterID"].ToString());
 				this.HName =oSet.Tables[0].Rows[0]["HName"].ToString().Trim();
-				this.HBillTypeID = ClsPub.isStrNull((oSet.Tables[0].Rows[0]["HBillTypeID"].ToString().Trim()));
+				this.HBillTypeID = oSet.Tables[0].Rows[0]["HBillTypeID"].ToString().Trim();
 				this.HStandard = ClsPub.isBool (oSet.Tables[0].Rows[0]["HStandard"]);
 			
 				this.HRemark =oSet.Tables[0].Rows[0]["HRemark"].ToString().Trim();

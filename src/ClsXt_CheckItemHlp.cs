@@ -136,13 +136,13 @@ namespace DBUtility
 				oReport.ShowDialog();
 
 				// Cell indexes follow the select order: 0 is ID, 1 is number, 2 is name.
-				int lngItemID=0;
+				int colItemID=0;
 				int colItemNumber= 1;
 				int colItemName=2;
 
 				if (oReport.OKTag == ClsPub.Enum_OKTag.OKTag)
 				{
-					HItemID= ClsPub.isLong(oReport.grdShow.Rows[oReport.grdShow.CurrentRow.Index].Cells[lngItemID].Value);
+					HItemID= ClsPub.isLong(oReport.grdShow.Rows[oReport.grdShow.CurrentRow.Index].Cells[colItemID].Value);
 					HNumber= ClsPub.isStrNull(oReport.grdShow.Rows[oReport.grdShow.CurrentRow.Index].Cells[colItemNumber].Value);
 					HName= ClsPub.isStrNull(oReport.grdShow.Rows[oReport.grdShow.CurrentRow.Index].Cells[colItemName].Value);
 				}
