@@ -31,9 +31,8 @@ namespace DBUtility
         {
             try
             {
-                Pub_Class.ClsSqlHelper s = this.oCn;
                 System.Data.DataSet ds;
-                ds = s.RunProcReturn("Select HItemID from " + MvarItemKey + " Where HParentID='" + sItemID + "'", MvarItemKey, ref Pub_Class.ClsPub.sExeReturnInfo);
+                ds = oCn.RunProcReturn("Select HItemID from " + MvarItemKey + " Where HParentID='" + sItemID + "'", MvarItemKey, ref Pub_Class.ClsPub.sExeReturnInfo);
                 if (ds.Tables[0].Rows.Count == 0) return false;
                 else return true;
 
@@ -51,9 +50,8 @@ namespace DBUtility
         {
             try
             {
-                Pub_Class.ClsSqlHelper s = this.oCn;
                 System.Data.DataSet ds;
-                ds = s.RunProcReturn("Select HItemID from " + MvarItemKey +" Where HItemID<>" +sItemID + " and HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref Pub_Class.ClsPub.sExeReturnInfo);
+                ds = oCn.RunProcReturn("Select HItemID from " + MvarItemKey +" Where HItemID<>" +sItemID + " and HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref Pub_Class.ClsPub.sExeReturnInfo);
                 if (ds.Tables[0].Rows.Count == 0) return false;
                 else return true;
 
@@ -72,8 +70,7 @@ namespace DBUtility
         {
             try
             {
-                Pub_Class.ClsSqlHelper s = this.oCn;
-                s.RunProc("Update " + MvarItemKey + "   set HStopflag=1  where HItemID='" + sItemID + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + "   set HStopflag=1  where HItemID='" + sItemID + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
                 return true;
 
             }
@@ -91,8 +88,7 @@ namespace DBUtility
         {
             try
             {
-                Pub_Class.ClsSqlHelper s = this.oCn;
-                s.RunProc("Update " + MvarItemKey + "   set HStopflag=0  where HItemID='" + sItemID + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + "   set HStopflag=0  where HItemID='" + sItemID + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
                 return true;
 
             }
@@ -105,8 +101,7 @@ namespace DBUtility
         {
             try
             {
-                Pub_Class.ClsSqlHelper s = this.oCn;
-                s.RunProc("Delete from " + MvarItemKey + " where HItemID='" + sItemID + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
+                oCn.RunProc("Delete from " + MvarItemKey + " where HItemID='" + sItemID + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
                 return true;
 
             }
@@ -119,8 +114,7 @@ namespace DBUtility
         {
             try
             {
-                Pub_Class.ClsSqlHelper s = this.oCn;
-                s.RunProc("Delete from " + MvarItemKey + " where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
+                oCn.RunProc("Delete from " + MvarItemKey + " where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", ref Pub_Class.ClsPub.sExeReturnInfo);
                 return true;
 
             }

@@ -55,7 +55,7 @@ namespace DBUtility
             {
                 try
                 {
-                    string sItemID = System.Convert.ToString(sNode.Name.Substring(1, sNode.Name.Length - 1));
+                    string sItemID = sNode.Name.Substring(1, sNode.Name.Length - 1);
                     sNode.Nodes.Clear();
                     DataSet DSet = CN.RunProcReturn("select HGoodsNum,HBatchNo,HInterID,HBillNo from " + BillName + " where HGoodsNum='" + EscapeSql(sItemID) + "' and HBatchNo like '%" + EscapeSql(PH) + "%' and HBillNo like '%" + EscapeSql(DJH) + "%'", BillName, ref ClsPub.sExeReturnInfo);
                     for (int i = 0; i < DSet.Tables[0].Rows.Count; i++)
@@ -869,7 +869,7 @@ namespace DBUtility
                 {
                     for (int i = 0; i < HideName.Count; i++)
                     {
-                        worksheet.Cells[r + 2, i + 1] = ClsPub.isStrNull(grdMain.Rows[r].Cells[Fun_GetCol(HideName[i], grdMain)].Value) ?? "";
+                        worksheet.Cells[r + 2, i + 1] = ClsPub.isStrNull(grdMain.Rows[r].Cells[Fun_GetCol(HideName[i], grdMain)].Value);
                     }
                     System.Windows.Forms.Application.DoEvents();
                 }

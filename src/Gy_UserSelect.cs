@@ -260,8 +260,7 @@ namespace DBUtility
                 // This clears the designer's placeholder node before the "T0" root is built.
                 tv.Nodes.Clear();
                 tv.ImageList = imageList1;
-                TreeNode tvNode = new TreeNode();
-                tvNode = tv.Nodes.Add("T0", "用户组", 0, 1);
+                TreeNode tvNode = tv.Nodes.Add("T0", "用户组", 0, 1);
                 LoadAllNodes(tvNode);
 
             }

@@ -380,7 +380,7 @@ namespace DBUtility
         {
             // This also returns true for a column that is not in the allowed-edit list, meaning
             // the edit is blocked.
-            if (oMainGrid.FindAllowEditCol((long)Col) == false)
+            if (oMainGrid.FindAllowEditCol(Col) == false)
             {
                 return true;
             }
@@ -527,7 +527,7 @@ namespace DBUtility
         {
             Graphics g = grdMain.CreateGraphics();
             System.Drawing.Pen pen = new Pen(Color.Black);
-            pen.Width = (float)1;
+            pen.Width = 1;
             // Grids with 100 or more rows are skipped entirely.
             if (grdMain.Rows.Count >= 100)
             {
@@ -567,7 +567,7 @@ namespace DBUtility
             // repaint, so the caller has to redraw them after each paint.
             Graphics g = grdMain.CreateGraphics();
             System.Drawing.Pen pen = new Pen(Color.Gainsboro);
-            pen.Width = (float)1;
+            pen.Width = 1;
             long ID = 0;
             int gridWidth = 3000;
             int gridHeight;
@@ -907,7 +907,6 @@ namespace DBUtility
         {
             ClsCNK3 oCnK3 = new ClsCNK3();
             DataSet oDs;
-            long r = 0;
             try
             {
                 // The ID is taken from the stored procedure's output parameter, with the
@@ -917,8 +916,7 @@ namespace DBUtility
 
                 if (oDs.Tables[0].Rows.Count != 0)
                 {
-                    r = ClsPub.isLong(oDs.Tables[0].Rows[0][0]);
-                    return r;
+                    return ClsPub.isLong(oDs.Tables[0].Rows[0][0]);
                 }
                 return 0;
             }

@@ -61,7 +61,7 @@ namespace SQLHelper
         {
             try
             {
-                return RunProcReturn(sSQL, sTable, (object[])null);
+                return RunProcReturn(sSQL, sTable, null);
             }
             catch (Exception e)
             {
@@ -91,7 +91,7 @@ namespace SQLHelper
         /// <summary>执行命令；失败时抛出异常</summary>
         public void RunProc(string sSQL)
         {
-            RunProc(sSQL, (object[])null);
+            RunProc(sSQL, null);
         }
 
         /// <summary>执行命令；失败返回 false，原因在 sReturn</summary>
@@ -99,7 +99,7 @@ namespace SQLHelper
         {
             try
             {
-                RunProc(sSQL, (object[])null);
+                RunProc(sSQL, null);
                 return true;
             }
             catch (Exception e)
