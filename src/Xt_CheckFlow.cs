@@ -187,9 +187,8 @@ namespace DBUtility
         }
         private void Xt_CheckFlow_Load(object sender, EventArgs e)
         {
-            // NoCol 1 matches HSnoCol. This wiring must be in place before the timer tick uses
-            // oSumGrid.
-            oSumGrid.NoCol = 1;
+            // This wiring must be in place before the timer tick uses oSumGrid.
+            oSumGrid.NoCol = HSnoCol;
             oSumGrid.ogrdMain = grdMain;
             oSumGrid.oGridsum = grdSum;
             this.Text = ModCaption;

@@ -56,11 +56,9 @@ namespace DBUtility
 
             String s = "";
             s = Gy_BaseFun.GetTotalCols(oDataSet);
-            String str;
             String[] strs;
 
-            str = s;
-            strs = str.Split(Convert.ToChar(","));
+            strs = s.Split(Convert.ToChar(","));
 
             oSumGrid.BuildTotalCols(strs);
 
