@@ -453,7 +453,7 @@ namespace DBUtility
                 // The bill type is looked up by number, and Tag holds that number, which is what
                 // HBillTypeID gets on save. If the lookup fails, both stay blank from clearing.
                 if(oBillType.GetInfoByNumber(BillOld.HBillTypeID))
-                { txtHBillTypeID.Tag= oBillType.HNumber.ToString().Trim();
+                { txtHBillTypeID.Tag= oBillType.HNumber.Trim();
                    txtHBillTypeID.Text = oBillType.HName;
                 }
                 else 
@@ -737,7 +737,7 @@ namespace DBUtility
             if (oHlp.RefreshView(""))
             {
                 txtHBillTypeID.Text = oHlp.HName;
-                txtHBillTypeID.Tag = oHlp.HNumber.ToString();
+                txtHBillTypeID.Tag = oHlp.HNumber;
             }
             else
             {
