@@ -99,7 +99,7 @@ namespace DBUtility.Tests
                 Action<Action<Pub_Control.frmHlpInfo_View>> pickWith = act =>
                 {
                     Ui.OnDialog(d => act((Pub_Control.frmHlpInfo_View)d));
-                    Ui.Call(f, "Sub_GridKey", 118, 0, (int)Xt_CheckFlow.HCheckItemNumberCol, null);
+                    Ui.Call(f, "Sub_GridKey", (int)Keys.F7, 0, (int)Xt_CheckFlow.HCheckItemNumberCol, null);
                 };
                 pickWith(v => Ui.Key(v.grdShow, Keys.Enter));
                 Assert.Equal("部门经理审批", g.Rows[0].Cells[Xt_CheckFlow.HCheckItemNameCol].Value);
@@ -181,10 +181,10 @@ namespace DBUtility.Tests
 
                 g.CurrentCell = g.Rows[0].Cells[Xt_CheckFlow.HCheckItemNumberCol];
                 Ui.Pick(null);
-                Ui.Call(f, "Sub_GridKey", 118, 0, (int)Xt_CheckFlow.HCheckItemNumberCol, null);
+                Ui.Call(f, "Sub_GridKey", (int)Keys.F7, 0, (int)Xt_CheckFlow.HCheckItemNumberCol, null);
                 Assert.Equal("0", g.Rows[0].Cells[Xt_CheckFlow.HCheckItemIDCol].Value);
                 Ui.Pick("总经理");
-                Ui.Call(f, "Sub_GridKey", 118, 0, (int)Xt_CheckFlow.HCheckItemNumberCol, null);
+                Ui.Call(f, "Sub_GridKey", (int)Keys.F7, 0, (int)Xt_CheckFlow.HCheckItemNumberCol, null);
                 Assert.Equal("02", g.Rows[0].Cells[Xt_CheckFlow.HCheckItemNumberCol].Value);
                 Assert.Equal("总经理审批", g.Rows[0].Cells[Xt_CheckFlow.HCheckItemNameCol].Value);
                 g.Rows[0].Cells[Xt_CheckFlow.HFlowNoCol].Value = "1";

@@ -226,7 +226,7 @@ namespace DBUtility.Tests
 
         public static DataTable Query(string sSql)
         {
-            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", (object[])null).Tables[0];
+            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", null).Tables[0];
         }
 
         public static object Scalar(string sSql)
