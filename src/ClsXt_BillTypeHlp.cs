@@ -141,7 +141,7 @@ namespace DBUtility
                 if (frmHlpInfo_View1.OKTag == ClsPub.Enum_OKTag.OKTag)
                 {
                     // The values are read from the current row, so CurrentRow must be set whenever
-                    // OKTag is OKTag.
+                    // OKTag is Enum_OKTag.OKTag.
                     this.HItemID = ClsPub.isLong(frmHlpInfo_View1.grdShow.Rows[frmHlpInfo_View1.grdShow.CurrentRow.Index].Cells[HItemIDI].Value);
                     this.HNumber = ClsPub.isStrNull(frmHlpInfo_View1.grdShow.Rows[frmHlpInfo_View1.grdShow.CurrentRow.Index].Cells[HNumberI].Value);
                     this.HName = ClsPub.isStrNull(frmHlpInfo_View1.grdShow.Rows[frmHlpInfo_View1.grdShow.CurrentRow.Index].Cells[2].Value);
